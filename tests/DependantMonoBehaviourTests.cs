@@ -16,6 +16,16 @@ namespace Studio.BriroVan.Rucksack.Tests
 		[GetComponent] public Shield Shield { get; set; }
 	}
 
+	public class Trooper : DependantMonoBehaviour
+	{
+		[GetComponent] private Weapon weapon;
+		[GetComponent] private Shield shield { get; set; }
+		public Weapon Sidearm => weapon;
+		public Shield Buckler => shield;
+	}
+
+	public class Veteran : Trooper { }
+
 	public class Squad : DependantMonoBehaviour
 	{
 		[GetComponentInChildren] public Weapon Weapon;
@@ -62,6 +72,11 @@ namespace Studio.BriroVan.Rucksack.Tests
 
 			Assert.Same(weapon, soldier.Weapon);
 			Assert.Same(shield, soldier.Shield);
+
+			// Private members declared by a base class are filled too.
+			Veteran veteran = gameObject.AddComponent<Veteran>();
+			Assert.Same(weapon, veteran.Sidearm);
+			Assert.Same(shield, veteran.Buckler);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Studio.BriroVan.Rucksack.Abstractions;
@@ -138,10 +139,20 @@ namespace Studio.BriroVan.Rucksack.Components
 		}
 
 		[System.Diagnostics.DebuggerStepThrough]
-		private FieldInfo[] GetFieldInfo() => this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		private FieldInfo[] GetFieldInfo() => this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+			// Reflection leaves out the private members of base classes, so they are taken from each base.
+			.Concat(GetBaseTypes().SelectMany(x => x.GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)).Where(x => x.IsPrivate)).ToArray();
 
 		[System.Diagnostics.DebuggerStepThrough]
-		private PropertyInfo[] GetPropertyInfo() => this.GetType().GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		private PropertyInfo[] GetPropertyInfo() => this.GetType().GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+			.Concat(GetBaseTypes().SelectMany(x => x.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)).Where(x => x.GetAccessors(true).All(a => a.IsPrivate))).ToArray();
+
+		[System.Diagnostics.DebuggerStepThrough]
+		private IEnumerable<Type> GetBaseTypes()
+		{
+			for (Type type = this.GetType().BaseType; type != null; type = type.BaseType)
+				yield return type;
+		}
 
 		[System.Diagnostics.DebuggerStepThrough]
 		private bool TryGetFields<T>(out FieldAttribute<T>[] fields) where T : ResolutionAttributeBase
