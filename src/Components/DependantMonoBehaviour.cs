@@ -30,13 +30,13 @@ namespace Studio.BriroVan.Rucksack.Components
 					// member is still assigned null below.
 					if (resolvedComponent == null)
 					{
-						string ex = $"You probably need to add a {type} to the game object \"{name}\"."
+						string message = $"You probably need to add a {type} to the game object \"{name}\"."
 							+ Environment.NewLine + Environment.NewLine
 							+ $"Type: {type}{Environment.NewLine}"
 							+ "Game Object: " + name + Environment.NewLine
 							+ "Resolution Context: " + typeof(T).Name + "." + Environment.NewLine;
 
-						Output(field.Attribute.Throw, ex);
+						Output(field.Attribute.Throw, message);
 					}
 
 					// Runs on the null path too, overwriting any value the member already held.
@@ -51,13 +51,13 @@ namespace Studio.BriroVan.Rucksack.Components
 
 					if (resolvedComponent == null)
 					{
-						string ex = $"You probably need to add a {type} to the game object \"{name}\"."
+						string message = $"You probably need to add a {type} to the game object \"{name}\"."
 							+ Environment.NewLine + Environment.NewLine
 							+ $"Type: {type}{Environment.NewLine}"
 							+ "Game Object: " + name + Environment.NewLine
 							+ "Resolution Context: " + typeof(T).Name + "." + Environment.NewLine;
 
-						Output(prop.Attribute.Throw, ex);
+						Output(prop.Attribute.Throw, message);
 					}
 
 					prop.PropertyInfo.SetValue(this, resolvedComponent);
@@ -81,13 +81,13 @@ namespace Studio.BriroVan.Rucksack.Components
 					// zero-length array without a warning.
 					if (resolvedComponents == null)
 					{
-						string ex = $"You probably need to add a {type} to the game object \"{name}\"."
+						string message = $"You probably need to add a {type} to the game object \"{name}\"."
 							+ Environment.NewLine + Environment.NewLine
 							+ $"Type: {type}{Environment.NewLine}"
 							+ "Game Object: " + name + Environment.NewLine
 							+ "Resolution Context: " + typeof(T).Name + "." + Environment.NewLine;
 
-						Output(field.Attribute.Throw, ex);
+						Output(field.Attribute.Throw, message);
 					}
 					else
 					{
@@ -112,13 +112,13 @@ namespace Studio.BriroVan.Rucksack.Components
 					// the single-component case.
 					if (resolvedComponents == null)
 					{
-						string ex = $"You probably need to add a {type} to the game object \"{name}\"."
+						string message = $"You probably need to add a {type} to the game object \"{name}\"."
 							+ Environment.NewLine + Environment.NewLine
 							+ $"Type: {type}{Environment.NewLine}"
 							+ "Game Object: " + name + Environment.NewLine
 							+ "Resolution Context: " + typeof(T).Name + "." + Environment.NewLine;
 
-						Output(prop.Attribute.Throw, ex);
+						Output(prop.Attribute.Throw, message);
 					}
 					else
 					{
