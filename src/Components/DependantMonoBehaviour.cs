@@ -157,10 +157,9 @@ namespace Studio.BriroVan.Rucksack.Components
 		[System.Diagnostics.DebuggerStepThrough]
 		private bool TryGetFields<T>(out FieldAttribute<T>[] fields) where T : ResolutionAttributeBase
 		{
-			FieldInfo[] allFields = GetFieldInfo();
 			// Inherited attributes count, and each member gets the first matching attribute
 			// instance.
-			fields = allFields.Where(x => Attribute.IsDefined(x, typeof(T)))
+			fields = GetFieldInfo().Where(x => Attribute.IsDefined(x, typeof(T)))
 				.Select(x => new FieldAttribute<T>(x, x.GetCustomAttribute<T>()))
 				.ToArray();
 			// False means no member carries T, so the caller skips the loop.
@@ -170,8 +169,7 @@ namespace Studio.BriroVan.Rucksack.Components
 		[System.Diagnostics.DebuggerStepThrough]
 		private bool TryGetProperties<T>(out PropertyAttribute<T>[] props) where T : ResolutionAttributeBase
 		{
-			PropertyInfo[] allProps = GetPropertyInfo();
-			props = allProps.Where(x => Attribute.IsDefined(x, typeof(T)))
+			props = GetPropertyInfo().Where(x => Attribute.IsDefined(x, typeof(T)))
 				.Select(x => new PropertyAttribute<T>(x, x.GetCustomAttribute<T>()))
 				.ToArray();
 			return props.Length != 0;
